@@ -10,7 +10,7 @@ namespace Arroguella
     /// Panel that owns the tile engine and the player, and keeps each tile's IsPlayerOccupied flag
     /// in step with the player's position.
     /// </summary>
-    public class GameMap : ScreenPanel
+    public class GameMap : Panels.ScreenPanel
     {
         public Player Player;
         public TileEngine TileEngine;
