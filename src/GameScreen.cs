@@ -4,18 +4,21 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
+using Arroguella.Panels;
 
 namespace Arroguella
 {
     /// <summary>
-    /// Main play screen: map on top, message log along the bottom, player at the center; Escape
-    /// raises ScreenEvent.
+    /// Main play screen: map on top, message log along the bottom, player info strip at the top
+    /// left; the arrow keys move the player, Escape raises ScreenEvent.
     /// </summary>
     public class GameScreen : Screen
     {
-        protected Player Player;
+        internal Player Player;
         protected MessagePanel MessagePanel;
         protected GameMap GameMap;
+        protected PlayerInfoPanel PlayerInfoPanel;
+        private KeyboardState previousKeyboardState;
         
         public GameScreen(
             ContentManager contentMgr,
@@ -40,23 +43,18 @@ namespace Arroguella
             MessagePanel.Message("You can't do much except sit back and admire my work!", Color.RoyalBlue);
             MessagePanel.Message("Hit ESC to go back to the main menu. Hit ESC again to quit.", Color.MediumPurple);
             
-            GameMap = new GameMap(arroguella);
-            GameMap.Initialize(GraphicsDevice);
-            
+            GameMap = new GameMap(arroguella, Guid.NewGuid());
             // The map fills the safe area above the message panel, so the two never overlap.
             int mapHeight = TitleSafeArea.Height - messagePanelWidth;
-            GameMap.SetSizeAndShape(
+            // This overload builds the TileEngine and the Player, who starts on the map's start tile.
+            GameMap.Initialize(
                 TitleSafeArea.Left, TitleSafeArea.Top,
                 TitleSafeArea.Width, mapHeight
             );
-            
-            Player = new Player();
-            // The player starts at the center of the whole safe area, not of the map region.
-            var position = new Vector2(
-                TitleSafeArea.X + (TitleSafeArea.Width / 2), 
-                TitleSafeArea.Y + (TitleSafeArea.Height / 2)
-            );
-            Player.Initialize(arroguella.Font, position);
+            Player = GameMap.Player;
+
+            PlayerInfoPanel = new PlayerInfoPanel(arroguella);
+            PlayerInfoPanel.Initialize();
         }
 
         public override void Update(GameTime theTime)
@@ -73,18 +71,32 @@ namespace Arroguella
                 // Adds a line every frame the key is down, so a held key fills the log quickly.
                 MessagePanel.SystemMessage("The time is " + DateTime.Now + ".");
             }
-            
+
+            // One tile per press: a held key does not move the player again.
+            if (IsNewPress(keyboardState, Keys.Left)) GameMap.MovePlayerLeft(1);
+            if (IsNewPress(keyboardState, Keys.Right)) GameMap.MovePlayerRight(1);
+            if (IsNewPress(keyboardState, Keys.Up)) GameMap.MovePlayerUp(1);
+            if (IsNewPress(keyboardState, Keys.Down)) GameMap.MovePlayerDown(1);
+            previousKeyboardState = keyboardState;
+
+            GameMap.Update(theTime);
             base.Update(theTime);
         }
 
         public override void Draw(SpriteBatch spriteBatch)
         {
-            // Draw order sets layering: background, then map, then log, then player on top.
+            // Draw order sets layering: background, then map with the player, then log, then the
+            // info strip on top.
             DrawBackground(spriteBatch);
             GameMap.Draw(spriteBatch);
             MessagePanel.Draw(spriteBatch);
-            Player.Draw(spriteBatch);
+            PlayerInfoPanel.Draw(spriteBatch);
             base.Draw(spriteBatch);
+        }
+
+        private bool IsNewPress(KeyboardState keyboardState, Keys key)
+        {
+            return keyboardState.IsKeyDown(key) && previousKeyboardState.IsKeyUp(key);
         }
     }
 }
