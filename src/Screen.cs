@@ -37,12 +37,16 @@ namespace Arroguella
         public virtual void Update(GameTime theTime) { }
         public virtual void Draw(SpriteBatch theBatch) { }
 
+        private Texture2D rect;
+
         internal void DrawRectangle(Rectangle coords, Color color, SpriteBatch spriteBatch)
         {
-            // Allocates a new 1x1 texture on every call; the color is applied both as pixel data
-            // and as tint.
-            var rect = new Texture2D(GraphicsDevice, 1, 1);
-            rect.SetData(new[] { color });
+            // One white 1x1 texture, made on the first call, is tinted by color on each draw.
+            if (rect == null)
+            {
+                rect = new Texture2D(GraphicsDevice, 1, 1);
+                rect.SetData(new[] { Color.White });
+            }
             
             spriteBatch.Draw(rect, coords, color);
         }

@@ -44,12 +44,16 @@ namespace Arroguella
             
         }
         
+        private Texture2D rect;
+        
         internal void DrawRectangle(Rectangle coords, Color color, SpriteBatch spriteBatch)
         {
-            // A fresh 1x1 texture is made on every call, so each draw allocates one; it is tinted
-            // by the color in both the pixel data and the draw call.
-            var rect = new Texture2D(GraphicsDevice, 1, 1);
-            rect.SetData(new[] {color});
+            // One white 1x1 texture, made on the first call, is tinted by color on each draw.
+            if (rect == null)
+            {
+                rect = new Texture2D(GraphicsDevice, 1, 1);
+                rect.SetData(new[] {Color.White});
+            }
             
             spriteBatch.Draw(rect, coords, color);
         }

@@ -53,15 +53,18 @@ namespace Arroguella.Panels
         {
         }
 
+        private Texture2D dot;
+
         /// <summary>
-        /// Creates a new 1x1 texture on every call and never disposes it, so each draw allocates
-        /// GPU memory.
+        /// One white 1x1 texture, made on the first call, is tinted by color on each draw.
         /// </summary>
         internal void DrawRectangle( Rectangle coords, Color color, SpriteBatch spriteBatch )
         {
-            Texture2D dot = new Texture2D( GraphicsDevice, 1, 1 );
-            dot.SetData<Color>( new[] { color } );
-            // The texture is tinted by color again on top of the color stored in its pixel.
+            if( dot == null )
+            {
+                dot = new Texture2D( GraphicsDevice, 1, 1 );
+                dot.SetData<Color>( new[] { Color.White } );
+            }
             spriteBatch.Draw( dot, coords, color );
         }
 

@@ -38,13 +38,18 @@ namespace Arroguella.Screens
         //Code for drawing.
         public virtual void Draw( SpriteBatch theBatch ) { }
 
+        private Texture2D dot;
+
         /// <summary>
-        /// Allocates a new 1x1 texture on every call and never disposes it.
+        /// One white 1x1 texture, made on the first call, is tinted by color on each draw.
         /// </summary>
         internal void DrawRectangle( Rectangle coords, Color color, SpriteBatch spriteBatch )
         {
-            Texture2D dot = new Texture2D( GraphicsDevice, 1, 1 );
-            dot.SetData<Color>( new[] { color } );
+            if( dot == null )
+            {
+                dot = new Texture2D( GraphicsDevice, 1, 1 );
+                dot.SetData<Color>( new[] { Color.White } );
+            }
             spriteBatch.Draw( dot, coords, color );
         }
 

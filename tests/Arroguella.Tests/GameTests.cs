@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -78,6 +79,35 @@ namespace Arroguella.Tests
                 running.Frame(Keys.Escape);
                 running.Frame();
                 Assert.True(running.Exited);
+            }
+        }
+
+        [Fact]
+        public void TheGameScreenFillsItsBackgroundsInTheirOwnColourAndMakesNoTexturePerFrame()
+        {
+            using (var running = new RunningGame())
+            {
+                GraphicsDevice device = running.Game.GraphicsDevice;
+                var target = new RenderTarget2D(device, 1024, 768);
+                var spriteBatch = new SpriteBatch(device);
+                // The device's list of the textures and other resources made on it.
+                var resources = (System.Collections.IList) typeof(GraphicsDevice).GetField("_resources", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device);
+                int created = 0;
+                for (int frame = 0; frame < 3; frame++)
+                {
+                    if (frame == 1) created = resources.Count;
+                    device.SetRenderTarget(target);
+                    spriteBatch.Begin();
+                    running.Game.GameScreen.Draw(spriteBatch);
+                    spriteBatch.End();
+                }
+                device.SetRenderTarget(null);
+                Assert.Equal(created, resources.Count);
+
+                // Below the last row of tiles the map's own grey shows.
+                var pixel = new Color[1];
+                target.GetData(0, new Rectangle(10, 580, 1, 1), pixel, 0, 1);
+                Assert.Equal(new Color(75, 75, 75), pixel[0]);
             }
         }
 
