@@ -92,17 +92,20 @@ namespace Arroguella.Tests
                 var spriteBatch = new SpriteBatch(device);
                 // The device's list of the textures and other resources made on it.
                 var resources = (System.Collections.IList) typeof(GraphicsDevice).GetField("_resources", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(device);
-                int created = 0;
-                for (int frame = 0; frame < 3; frame++)
+                void DrawFrame()
                 {
-                    if (frame == 1) created = resources.Count;
                     device.SetRenderTarget(target);
                     spriteBatch.Begin();
                     running.Game.GameScreen.Draw(spriteBatch);
                     spriteBatch.End();
+                    device.SetRenderTarget(null);
                 }
-                device.SetRenderTarget(null);
-                Assert.Equal(created, resources.Count);
+
+                DrawFrame();
+                int afterFirstFrame = resources.Count;
+                DrawFrame();
+                DrawFrame();
+                Assert.Equal(afterFirstFrame, resources.Count);
 
                 // Below the last row of tiles the map's own grey shows.
                 var pixel = new Color[1];
