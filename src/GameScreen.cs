@@ -31,11 +31,11 @@ namespace Arroguella
             // Initialize sets a default 30x10 size, which is then replaced by the layout below.
             MessagePanel.Initialize(GraphicsDevice);
             
-            // Despite the name this is the panel's height, taken from the bottom of the safe area.
-            int messagePanelWidth = 180;
+            // The panel's height, taken from the bottom of the safe area.
+            int messagePanelHeight = 180;
             MessagePanel.SetSizeAndShape(
-                TitleSafeArea.Left, TitleSafeArea.Bottom - messagePanelWidth,
-                TitleSafeArea.Width, messagePanelWidth
+                TitleSafeArea.Left, TitleSafeArea.Bottom - messagePanelHeight,
+                TitleSafeArea.Width, messagePanelHeight
             );
             
             MessagePanel.Message("Welcome to Arroguella!", Color.DarkGreen);
@@ -45,7 +45,7 @@ namespace Arroguella
             
             GameMap = new GameMap(arroguella, Guid.NewGuid());
             // The map fills the safe area above the message panel, so the two never overlap.
-            int mapHeight = TitleSafeArea.Height - messagePanelWidth;
+            int mapHeight = TitleSafeArea.Height - messagePanelHeight;
             // This overload builds the TileEngine and the Player, who starts on the map's start tile.
             GameMap.Initialize(
                 TitleSafeArea.Left, TitleSafeArea.Top,
