@@ -52,9 +52,6 @@ namespace Arroguella
         {
             Player = new Player();
 
-            int tileColumns = TileEngine.NumberOfTileColumns;
-            int tileRows = TileEngine.NumberOfTileRows;
-
             Vector2 start = TileEngine.PlayerStartPosition;
             string msg = String.Format( "Player on Tile [{0}, {1}].\n", start.X, start.Y );
             Console.WriteLine( msg );
@@ -130,8 +127,7 @@ namespace Arroguella
         /// </summary>
         public Tile GetPlayerTile()
         {
-            Vector2 playerCoords = Player.Coords;
-            return TileEngine.TileMap[playerCoords];
+            return TileEngine.TileMap[Player.Coords];
         }
 
         public override void Update( GameTime gameTime )
