@@ -42,16 +42,16 @@ namespace Arroguella.Tiles
                 // The upper bound leaves room for the full width inside the map: with 80 columns
                 // and width 10, west falls within RandomInt(0, 69).
                 int west = MapGenerator.RandomInt(0, NumberOfTileColumns - width - 1);    // so we don't go off east edge
-                int south = MapGenerator.RandomInt(0, NumberOfTileRows - height - 1);   // so we don't go off north edge
-                Vector4 room = new Vector4(west, south, width, height);
+                int north = MapGenerator.RandomInt(0, NumberOfTileRows - height - 1);   // so we don't go off south edge
+                Vector4 room = new Vector4(west, north, width, height);
 
                 // is there overlap w/other rooms in this shifted position?
                 bool foundOverlap = false;          // set this to false. gets 'true' if found
                 // Overlap is tested against every room kept so far, so a rejected candidate is
                 // simply dropped and fewer than MAX_ROOMS rooms may result.
-                foreach (Vector4 or in rooms)
+                foreach (Vector4 otherRoom in rooms)
                 {
-                    if (Intersects(room, or)) { 
+                    if (Intersects(room, otherRoom)) { 
                         foundOverlap = true; 
                         break; 
                     }
@@ -60,7 +60,6 @@ namespace Arroguella.Tiles
                 if (foundOverlap == false)
                 {
                     CarveOutRoom(room);
-                    Rectangle r = new Rectangle((int)room.X, (int)room.Y, (int)room.Z, (int)room.W);
 
                     // connect this room with the last room (unless this is the first room)
                     Vector2 newFloorTileIndex = CenterOf(room);
@@ -183,7 +182,7 @@ namespace Arroguella.Tiles
         /// </summary>
         internal override void CarveOutRoom(Vector4 roomRectangle)
         {
-            int X = (int) roomRectangle.X;  // the lower left corner of room
+            int X = (int) roomRectangle.X;  // the upper left corner of room
             int Y = (int) roomRectangle.Y;
             int Width = (int)roomRectangle.Z;
             int Height = (int)roomRectangle.W;
@@ -240,24 +239,24 @@ namespace Arroguella.Tiles
         /// </summary>
         internal void CarveVerticalTunnel(Vector3 tunnel)
         {
-            int leftY;
-            int rightY;
+            int topY;
+            int bottomY;
 
             // As for horizontal tunnels, the two ends are sorted so the carve works whichever room
             // lies lower.
             if (tunnel.X >= tunnel.Y)
             {
-                leftY = (int)tunnel.Y;    // Y
-                rightY = (int)tunnel.X;   // X
+                topY = (int)tunnel.Y;    // Y
+                bottomY = (int)tunnel.X;   // X
             }
             else
             {
-                leftY = (int)tunnel.X;      // X
-                rightY = (int)tunnel.Y;     // Y
+                topY = (int)tunnel.X;      // X
+                bottomY = (int)tunnel.Y;     // Y
             }
             int constX = (int)tunnel.Z;     // Z
 
-            for (int i = leftY; i <= rightY; i++)  // for every row in the tunnel
+            for (int i = topY; i <= bottomY; i++)  // for every row in the tunnel
             {
                 Vector2 index = new Vector2(constX, i);
                 Tile t = TileMap[index];
