@@ -21,6 +21,11 @@ namespace Arroguella
         private bool screenChanged;
 
         internal SpriteFont Font { get; private set; }
+        /// <summary>
+        /// One white pixel, stretched and tinted by every screen, panel and tile that draws a
+        /// filled rectangle.
+        /// </summary>
+        internal Texture2D Pixel { get; private set; }
         internal GameScreen GameScreen { get; private set; }
         internal Screen CurrentScreen { get { return currentScreen; } }
 
@@ -38,6 +43,8 @@ namespace Arroguella
         {
             spriteBatch = new SpriteBatch(GraphicsDevice);
             Font = Content.Load<SpriteFont>("DefaultSpriteFont");
+            Pixel = new Texture2D(GraphicsDevice, 1, 1);
+            Pixel.SetData(new[] { Color.White });
             titleScreen = new TitleScreen(Content, TitleScreenEvent, GraphicsDevice, this);
             GameScreen = new GameScreen(Content, GameScreenEvent, GraphicsDevice, this);
             currentScreen = titleScreen;

@@ -44,18 +44,10 @@ namespace Arroguella
             
         }
         
-        private Texture2D rect;
-        
         internal void DrawRectangle(Rectangle coords, Color color, SpriteBatch spriteBatch)
         {
-            // One white 1x1 texture, made on the first call, is tinted by color on each draw.
-            if (rect == null)
-            {
-                rect = new Texture2D(GraphicsDevice, 1, 1);
-                rect.SetData(new[] {Color.White});
-            }
-            
-            spriteBatch.Draw(rect, coords, color);
+            // The game's white pixel, tinted by color.
+            spriteBatch.Draw(Arroguella.Pixel, coords, color);
         }
         
         internal void DrawBackgroundColor(SpriteBatch spriteBatch)

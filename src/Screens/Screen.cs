@@ -38,19 +38,12 @@ namespace Arroguella.Screens
         //Code for drawing.
         public virtual void Draw( SpriteBatch theBatch ) { }
 
-        private Texture2D dot;
-
         /// <summary>
-        /// One white 1x1 texture, made on the first call, is tinted by color on each draw.
+        /// The game's white pixel, tinted by color.
         /// </summary>
         internal void DrawRectangle( Rectangle coords, Color color, SpriteBatch spriteBatch )
         {
-            if( dot == null )
-            {
-                dot = new Texture2D( GraphicsDevice, 1, 1 );
-                dot.SetData<Color>( new[] { Color.White } );
-            }
-            spriteBatch.Draw( dot, coords, color );
+            spriteBatch.Draw( Arroguella.Pixel, coords, color );
         }
 
         /// <summary>

@@ -20,11 +20,6 @@ namespace Arroguella.Tiles
         private Rectangle mapArea;
         private Guid seed;
 
-        /// <summary>
-        /// One white pixel, stretched and tinted for every tile.
-        /// </summary>
-        private Texture2D pixel;
-
         public TileEngine( Arroguella game, Rectangle mapArea, Guid seed )
         {
             this.game = game;
@@ -79,15 +74,9 @@ namespace Arroguella.Tiles
 
         public void Draw( SpriteBatch spriteBatch )
         {
-            if( pixel == null )
-            {
-                pixel = new Texture2D( game.GraphicsDevice, 1, 1 );
-                pixel.SetData( new[] { Color.White } );
-            }
-
             foreach( Tile tile in TileMap.Values )
             {
-                tile.Draw( spriteBatch, pixel, game.Font );
+                tile.Draw( spriteBatch, game.Pixel, game.Font );
             }
         }
 
